@@ -16,7 +16,7 @@ public class ControlCanvas : MonoBehaviour
 
 	public void ShowShop(bool show)
 	{
-		shop.gameObject.SetActive(show);
+		shop.SetActive(show);
 		if (show)
 			GameObject.Find("Main Camera").GetComponent<FolowingCamera>().CamearaDown();
 		else
@@ -49,7 +49,7 @@ public class ControlCanvas : MonoBehaviour
 		double timer = System.DateTime.Now.Subtract(new System.DateTime(2000, 01, 01)).TotalSeconds;
 		// TimeToGift is in hours, e.g. 24 gives 86400 s of cooldown.
 		int dif = TimeToGift * 60 * 60;
-		int dif2 = (int)((int)timer - PlayerPrefs.GetInt("TimeGift", 0));
+		int dif2 = (int)timer - PlayerPrefs.GetInt("TimeGift", 0);
 
 		// A gift already collected stays on screen; the timer and button are left alone.
 		if (giftScreen.Find("Bitcoin").gameObject.activeSelf)
@@ -74,8 +74,8 @@ public class ControlCanvas : MonoBehaviour
 			int hour = (int)t.TotalHours;
 			int min = (int)t.TotalMinutes % 60;
 			// E.g. 3725 s shows 01:02:05; hours are not capped at 24.
-			int seg = (int)t.TotalSeconds % 60 % 60;
-			giftScreen.Find("Timer").GetComponent<UnityEngine.UI.Text>().text = FirstZero((int)hour) + ":" + FirstZero((int)min) + ":" + FirstZero((int)seg);
+			int seg = (int)t.TotalSeconds % 60;
+			giftScreen.Find("Timer").GetComponent<UnityEngine.UI.Text>().text = FirstZero(hour) + ":" + FirstZero(min) + ":" + FirstZero(seg);
 			giftScreen.Find("Timer").gameObject.SetActive(true);
 			giftScreen.Find("GiftButton").gameObject.SetActive(false);
 		}
@@ -97,7 +97,7 @@ public class ControlCanvas : MonoBehaviour
 		SetBitcoin(PlayerPrefs.GetInt("Bitcoin", 0));
 		giftScreen.Find("Bitcoin").gameObject.SetActive(true);
 		giftScreen.Find("Timer").gameObject.SetActive(false);
-		giftScreen.transform.Find("GiftButton").gameObject.SetActive(false);
+		giftScreen.Find("GiftButton").gameObject.SetActive(false);
 	}
 
 	public void SetBitcoin(int bitcoin)

@@ -39,7 +39,6 @@ namespace UnityEngine
 		public bool activeSelf { get; private set; } = true;
 		public bool activeInHierarchy => activeSelf && (!transform.parent || transform.parent.gameObject.activeInHierarchy);
 		public Transform transform { get; private set; }
-		public GameObject gameObject => this;
 		public GameObject(string name, params System.Type[] components)
 		{
 			this.name = name;
