@@ -48,16 +48,16 @@ public class ControlCanvas : MonoBehaviour
 		// OpenGiftScreen.
 		double timer = System.DateTime.Now.Subtract(new System.DateTime(2000, 01, 01)).TotalSeconds;
 		// TimeToGift is in hours, e.g. 24 gives 86400 s of cooldown.
-		int dif = TimeToGift * 60 * 60;
-		int dif2 = (int)timer - PlayerPrefs.GetInt("TimeGift", 0);
+		int cooldown = TimeToGift * 60 * 60;
+		int elapsed = (int)timer - PlayerPrefs.GetInt("TimeGift", 0);
 
 		// A gift already collected stays on screen; the timer and button are left alone.
 		if (giftScreen.Find("Bitcoin").gameObject.activeSelf)
 			return;
 
-		// dif - dif2 is the remaining wait. E.g. 86400 - 90000 = -3600 means the cooldown is over;
+		// cooldown - elapsed is the remaining wait. E.g. 86400 - 90000 = -3600 means the cooldown is over;
 		// exactly 0 still shows the timer at 00:00:00.
-		if ((dif - dif2) < 0)
+		if ((cooldown - elapsed) < 0)
 		{
 			// The gift button is offered only when a rewarded ad is loaded; otherwise the gift
 			// screen is left as it was.
@@ -70,12 +70,12 @@ public class ControlCanvas : MonoBehaviour
 		else
 		{
 			giftScreen.gameObject.SetActive(true);
-			System.TimeSpan t = System.TimeSpan.FromSeconds(dif - dif2);
+			System.TimeSpan t = System.TimeSpan.FromSeconds(cooldown - elapsed);
 			int hour = (int)t.TotalHours;
 			int min = (int)t.TotalMinutes % 60;
 			// E.g. 3725 s shows 01:02:05; hours are not capped at 24.
-			int seg = (int)t.TotalSeconds % 60;
-			giftScreen.Find("Timer").GetComponent<UnityEngine.UI.Text>().text = FirstZero(hour) + ":" + FirstZero(min) + ":" + FirstZero(seg);
+			int sec = (int)t.TotalSeconds % 60;
+			giftScreen.Find("Timer").GetComponent<UnityEngine.UI.Text>().text = FirstZero(hour) + ":" + FirstZero(min) + ":" + FirstZero(sec);
 			giftScreen.Find("Timer").gameObject.SetActive(true);
 			giftScreen.Find("GiftButton").gameObject.SetActive(false);
 		}
